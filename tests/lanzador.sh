@@ -6,9 +6,9 @@ nuevo() { d=$(mktemp -d -p "$base"); cp "$exe" "$d"; mkdir "$d/python"; }
 caso() { if [ "$2" = 0 ]; then pasan=$((pasan+1)); else fallan=$((fallan+1)); echo "FALLA: $1"; fi; }
 
 # Arranque: carpeta del .exe, -m clipora y cada argumento tal cual.
-nuevo; cp "$stub" "$d/python"
-sal=$(cd / && timeout 20 mono "$d/Clipora.exe" "/tmp/mis documentos/nota.txt" "" 'di "hola"' 'dir\' 'a\"b'); r=$?
-esp=$(printf '%s\n' "$d" -m clipora "/tmp/mis documentos/nota.txt" "" 'di "hola"' 'dir\' 'a\"b')
+nuevo; cp "$stub" "$d/python"; set -- "/tmp/mis documentos/nota.txt" "" 'di "hola"' 'dir\' 'a\"b'
+sal=$(cd / && timeout 20 mono "$d/Clipora.exe" "$@"); r=$?
+esp=$(printf '%s\n' "$d" -m clipora "$@")
 [ $r = 0 ] && [ "$sal" = "$esp" ]; caso arranque $?
 
 # Errores: sale la caja «Clipora», se pulsa Aceptar y devuelve 1.
