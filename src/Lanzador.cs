@@ -30,12 +30,12 @@ static class Lanzador
         }
 
         // -m clipora arranca la aplicación; los argumentos se pasan intactos.
-        string args2 = "-m clipora";
+        string linea = "-m clipora";
         // Every argument is quoted, even without spaces, so each one arrives whole.
-        foreach (string arg in args) args2 += " " + Comillas(arg);
+        foreach (string arg in args) linea += " " + Comillas(arg);
 
         // El directorio de trabajo es la raíz de Clipora.
-        var inicio = new ProcessStartInfo(pythonw, args2);
+        var inicio = new ProcessStartInfo(pythonw, linea);
         inicio.WorkingDirectory = raiz;
         inicio.UseShellExecute = false;
         try { Process.Start(inicio); return 0; }
